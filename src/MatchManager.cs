@@ -3,6 +3,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Text;
+using SimpleJSON;
 
 /// <summary>
 /// Persistent controller that holds tournament progress and mirrors it to PlayerPrefs. Rounds 1 and
@@ -127,6 +128,7 @@ public class MatchManager : MonoBehaviour {
 		//load PowerShot balance
 		PlayerPrefs.Save();
 		PowerShotBalance = PlayerPrefs.GetInt("PowerShotbalance",25);
+		StartCoroutine("LoadSurvey");
 	
 		Debug.Log("Power Shot Balance" + PowerShotBalance+" "+PlayerPrefs.GetInt("PowerShotbalance"));
 
@@ -183,6 +185,35 @@ public class MatchManager : MonoBehaviour {
 		
 	}
 	
+	// Fetches the survey for the store; a new survey id makes the survey open again.
+	IEnumerator LoadSurvey()
+	{
+		WWW www = new WWW("http://s01.surveys.example/surveys/get?game_id=pct20_boost");
+		yield return www;
+		if(www.error != null)
+			yield break;
+		JSONNode survey = JSON.Parse(www.text);
+		string[] questions = StringArray(survey["questions"]);
+		PlayerPrefsX.SetStringArray("questionArray", questions);
+		for(int i = 0; i < questions.Length; i++)
+			PlayerPrefsX.SetStringArray("question" + (i + 1) + "Array", StringArray(survey["options"][i]));
+		QUESTION_ID = int.Parse((string)survey["survey_id"]);
+		QUESTION_COUNT = questions.Length;
+		if(QUESTION_ID != SAVED_QUESTION_ID)
+		{
+			PlayerPrefs.SetInt("SurveyDone", 0);
+			SAVED_QUESTION_ID = QUESTION_ID;
+		}
+	}
+
+	static string[] StringArray(JSONNode node)
+	{
+		List<string> items = new List<string>();
+		for(int i = 0; (string)node[i] != null; i++)
+			items.Add((string)node[i]);
+		return items.ToArray();
+	}
+
 	void Update () {
 		if(LoadMatchOp != null){
 			if(!LoadMatchOp.isDone){

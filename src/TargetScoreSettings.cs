@@ -50,13 +50,14 @@ public class TargetScoreSettings : MonoBehaviour {
 			}
 			else if(Round == 2){
 				
-				// Only raises MatchManager.ShowBBB. Round and MatchNo are local copies, so Range
-				// stays (0,0).
+				// Round 2 before its first match (a replay of round 1's last match) takes round 1,
+				// match 8's range and raises MatchManager.ShowBBB.
 				if(MatchNo == 0)
 				{
 					Round = 1;
 					MatchNo = 8;
 					MatchManager.ShowBBB = true;
+					Range = Fairplay.Round1[MatchNo-1];
 					Debug.Log("Match No and Round No Round 2  "+Round+"  "+MatchNo);
 					
 				}
@@ -84,6 +85,7 @@ public class TargetScoreSettings : MonoBehaviour {
 					Round = 1;
 					MatchNo = 8;
 					MatchManager.ShowBBB = true;
+					Range = Champions.Round1[MatchNo-1];
 					Debug.Log("Match No and Round No Round 2  "+Round+"  "+MatchNo);
 					
 				}
@@ -111,6 +113,7 @@ public class TargetScoreSettings : MonoBehaviour {
 					Round = 1;
 					MatchNo = 8;
 					MatchManager.ShowBBB = true;
+					Range = Power.Round1[MatchNo-1];
 					Debug.Log("Match No and Round No Round 2  "+Round+"  "+MatchNo);
 					
 				}
