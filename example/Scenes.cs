@@ -281,17 +281,18 @@ public static class Scenes
 		ShareButtons();
 	}
 
-	// The match. Depth z runs from the bowler (100) to the batsman (8); x is off (-) to leg (+).
+	// The match. Depth z runs from the bowler (250) to the batsman (8); x is off (-) to leg (+).
 	// The bowling paths end at the crease: a middle ball there hits the stumps, an LB ball the
-	// pads, in the last 2% of the path, after the batsman's hit window opens at 95%.
+	// pads, in the last 2% of the path (z 12.5 to 8), after the batsman's hit window opens at 95%.
+	// A ball covers less than 2% of its path in a frame.
 
-	static readonly Vector3 Release = new Vector3(0, 6, 100);
+	static readonly Vector3 Release = new Vector3(0, 6, 250);
 
 	static void BowlPath(GameObject holder, string name, float x, float y, bool good)
 	{
 		iTweenPath p = holder.AddComponent<iTweenPath>();
 		p.pathName = name;
-		p.nodes = new[] { Release, new Vector3(x * 0.5f, 0, good ? 40 : 55), new Vector3(x, y, 8) };
+		p.nodes = new[] { Release, new Vector3(x * 0.5f, 0, good ? 60 : 100), new Vector3(x, y, 8) };
 	}
 
 	static void BowlPaths(GameObject holder, string prefix)
@@ -374,7 +375,7 @@ public static class Scenes
 		BowlPaths(ball.SpinBowlPaths, "Spin");
 		ball.BallBounce = Image("BallBounce", "BallBounce");
 
-		GameObject changer = Obj("Bowlers", 0, 6, 100);
+		GameObject changer = Obj("Bowlers", 0, 6, 250);
 		BowlerControl fast = Obj("Fast Bowler", -1, 0, 0, changer).AddComponent<BowlerControl>();
 		fast.BowlerType = BowlerControl.Type.Fast;
 		fast.Speed = 100;
@@ -395,13 +396,13 @@ public static class Scenes
 		st.Top = Obj("Top", -0.5f, 2, 8).transform;
 		st.Bottom = Obj("Bottom", 0.5f, 0, 8).transform;
 		st.ZdepthMin = 7;
-		st.ZdepthMax = 9.8f;
+		st.ZdepthMax = 12.5f;
 
 		LBWCheck pads = Obj("Pads", 0, -1.5f, 8).AddComponent<LBWCheck>();
 		pads.Top = Obj("Pads Top", -3, -1, 8).transform;
 		pads.Bottom = Obj("Pads Bottom", 3, -2, 8).transform;
 		pads.ZdepthMin = 7;
-		pads.ZdepthMax = 9.8f;
+		pads.ZdepthMax = 12.5f;
 
 		Obj("FieldSettings").AddComponent<FieldSettings>();
 		Obj("Crowd").AddComponent<CrowdControl>();

@@ -14,7 +14,7 @@ public class BowlerControl : MonoBehaviour {
 	public bool isAppealing;
 
 	// Several calls can end one delivery (the umpire's signal, the ball's reset, an appeal). Only
-	// the first readies a ball; the rest come while it is being readied or on its way.
+	// the first readies a ball; the rest come during its run-up.
 	static bool ballComing;
 
 	Ball B;
@@ -35,7 +35,7 @@ public class BowlerControl : MonoBehaviour {
 	}
 
 	public void BallComplete () {
-		if(ballComing || B.isBowling || Score.isDecided)
+		if(ballComing || Score.isDecided)
 			return;
 		ballComing = true;
 		Batsman.ResetBatsman();
