@@ -8,7 +8,7 @@ public class MatchTests
 	public static ScoreKeeper Score { get { return Game.Find<ScoreKeeper>(); } }
 
 	/// <summary>From a fresh start through New Game, the Fairplay Cup and Play to the match, with
-	/// the first-play tutorial passed.</summary>
+	/// the first-play tutorial and the count passed.</summary>
 	public static Game ToMatch(int seed = 1)
 	{
 		Game game = new Game(seed);
@@ -20,7 +20,7 @@ public class MatchTests
 		game.Step(2);
 		game.Click("Tutorial Next Button");
 		game.Click("Tutorial Done Button");
-		WaitForBall(game);
+		game.WaitFor(() => Time.timeScale == 1);
 		return game;
 	}
 
@@ -33,7 +33,7 @@ public class MatchTests
 	/// <summary>Sends the next ball down the named path, as the bowler would after SetBall.</summary>
 	public static void Deliver(Game game, string path, bool wide = false, bool noBall = false)
 	{
-		if (Ball.isBowling && Ball.GetPercent() > 5) game.WaitFor(() => !Ball.isBowling);
+		game.WaitFor(() => !Ball.isBowling);
 		WaitForBall(game);
 		Ball.ballType = path;
 		Ball.GetBallLength();
