@@ -487,8 +487,8 @@ public static class Scenes
 			GameObject toggle = survey.transform.FindChild("Question Panel").FindChild("Section" + m.Groups[1].Value).FindChild("Q" + m.Groups[1].Value + " Option " + m.Groups[3].Value).gameObject;
 			f.SetValue(survey, m.Groups[2].Success ? (object)toggle.transform.FindChild(toggle.name + " Label").GetComponent<Text>() : toggle.GetComponent<Toggle>());
 		}
-		survey.nextButton = Btn("Next Button", "nextQuestion", 4, -6, form, form);
-		survey.doneButton = Btn("Done Button", "surveyDone", 4, -6, form, form);
+		survey.nextButton = Btn("Survey Next Button", "nextQuestion", 4, -6, form, form);
+		survey.doneButton = Btn("Survey Done Button", "surveyDone", 4, -6, form, form);
 		Btn("Survey Close Button", "closeSurvey", 6, 4, form, storeObject);
 		survey.multipleSelectList = new List<string>();
 		survey.parentQuestionPanel.SetActive(false);

@@ -9,9 +9,9 @@ public class MatchTests
 
 	/// <summary>From a fresh start through New Game, the Fairplay Cup and Play to the match, with
 	/// the first-play tutorial and the count passed.</summary>
-	public static Game ToMatch(int seed = 1)
+	public static Game ToMatch(int seed = 1, Game game = null)
 	{
-		Game game = new Game(seed);
+		game = game ?? new Game(seed);
 		game.Click("New Game Button");
 		game.Click("Fairplay Cup");
 		game.Click("Play Button");

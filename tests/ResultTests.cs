@@ -7,7 +7,7 @@ public class ResultTests
 	static float Y(string name) { return Game.Find(name).transform.position.y; }
 
 	/// <summary>Wins the match under way off a wide, with the target set to one run.</summary>
-	static void Win(Game game)
+	public static void Win(Game game)
 	{
 		game.M.TargetScore = 1;
 		MatchTests.Deliver(game, "GoodOffWide", wide: true);
