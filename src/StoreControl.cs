@@ -178,7 +178,10 @@ public class StoreControl : MonoBehaviour
 			Debug.Log("Countdown Timer!");
 			videoTime--;
 			Debug.Log(videoTime + 1);
-			yield return new WaitForSeconds(1);
+			// Counted on real time, so the reward also comes while the store pauses a match.
+			float next = Time.realtimeSinceStartup + 1;
+			while (Time.realtimeSinceStartup < next)
+				yield return null;
 		}
 		VideoFinished();
 		Debug.Log("Countdown Complete!");

@@ -67,9 +67,10 @@ public class StoreTests : IDisposable
 	}
 
 	[Fact]
-	public void VideoRewardsTenAfterTheVideosLength()
+	public void VideoRewardsTenAfterTheVideosLengthEvenOverAPausedMatch()
 	{
-		ToLevelWin();
+		MatchTests.ToMatch(game: game);
+		game.Click("Pause Button");
 		game.Click("Store Button");
 		game.Click("Video Button");
 		game.Wait(10);

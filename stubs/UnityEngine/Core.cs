@@ -58,6 +58,8 @@ namespace UnityEngine
 		/// <summary>Scaled game time; it stands still while timeScale is 0.</summary>
 		public static float time { get; internal set; }
 		public static float deltaTime { get; internal set; }
+		/// <summary>Unscaled: it runs on while timeScale is 0.</summary>
+		public static float realtimeSinceStartup { get; internal set; }
 		public static float timeScale = 1;
 	}
 

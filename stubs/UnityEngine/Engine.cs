@@ -78,7 +78,7 @@ namespace UnityEngine
 			pendingLevel = null; loading = null; frame = 0;
 			held.Clear(); released.Clear(); queued.Clear();
 			Lines.Clear(); QuitRequested = false;
-			Time.time = 0; Time.deltaTime = 0; Time.timeScale = 1;
+			Time.time = 0; Time.deltaTime = 0; Time.timeScale = 1; Time.realtimeSinceStartup = 0;
 			Application.loadedLevelName = "";
 			PlayerPrefs.Reload();
 		}
@@ -98,6 +98,7 @@ namespace UnityEngine
 			frame++;
 			Time.deltaTime = dt * Time.timeScale;
 			Time.time += Time.deltaTime;
+			Time.realtimeSinceStartup += dt;
 			released = new HashSet<KeyCode>(held.Except(queued));
 			held = queued;
 			queued = new HashSet<KeyCode>();
