@@ -63,3 +63,56 @@ public class Game
 		Assert.True(condition(), "condition not met in time; scene " + Scene);
 	}
 }
+
+/// <summary>Plays the Match scene as a player would.</summary>
+public static class Play
+{
+	public static Ball BallInPlay { get { return Game.Find<Ball>(); } }
+	public static ScoreKeeper Score { get { return Game.Find<ScoreKeeper>(); } }
+
+	/// <summary>From a fresh start through New Game, the Fairplay Cup and Play to the match, with
+	/// the first-play tutorial and the count passed.</summary>
+	public static Game ToMatch(int seed = 1, Game game = null)
+	{
+		game = game ?? new Game(seed);
+		game.Click("New Game Button");
+		game.Click("Fairplay Cup");
+		game.Click("Play Button");
+		game.Click("Play Button");
+		game.WaitFor(() => game.Scene == "Match", 5);
+		game.Step(2);
+		game.Click("Tutorial Next Button");
+		game.Click("Tutorial Done Button");
+		game.WaitFor(() => Time.timeScale == 1);
+		return game;
+	}
+
+	/// <summary>Waits for the next ball to be bowled and to reach the given percent of its path.</summary>
+	public static void WaitForBall(Game game, float percent = 0)
+	{
+		game.WaitFor(() => BallInPlay.isBowling && !BallInPlay.isHit && BallInPlay.GetPercent() >= percent);
+	}
+
+	/// <summary>Sends the next ball down the named path, as the bowler would after SetBall.</summary>
+	public static void Deliver(Game game, string path, bool wide = false, bool noBall = false)
+	{
+		game.WaitFor(() => !BallInPlay.isBowling);
+		WaitForBall(game);
+		BallInPlay.ballType = path;
+		BallInPlay.GetBallLength();
+		BallInPlay.GetBallSide();
+		BallInPlay.isWideBall = wide;
+		BallInPlay.isNoBall = noBall;
+		LBWCheck.LBenable = path.Contains("LB");
+		BallInPlay.Bowl();
+	}
+
+	/// <summary>Wins the match under way off a wide, with the target set to one run.</summary>
+	public static void Win(Game game)
+	{
+		game.M.TargetScore = 1;
+		Deliver(game, "GoodOffWide", wide: true);
+		game.WaitFor(() => game.Scene == "LevelWin", 10);
+		game.Step();
+	}
+}

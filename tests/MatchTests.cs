@@ -1,49 +1,10 @@
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using static Play;
 
 public class MatchTests
 {
-	public static Ball Ball { get { return Game.Find<Ball>(); } }
-	public static ScoreKeeper Score { get { return Game.Find<ScoreKeeper>(); } }
-
-	/// <summary>From a fresh start through New Game, the Fairplay Cup and Play to the match, with
-	/// the first-play tutorial and the count passed.</summary>
-	public static Game ToMatch(int seed = 1, Game game = null)
-	{
-		game = game ?? new Game(seed);
-		game.Click("New Game Button");
-		game.Click("Fairplay Cup");
-		game.Click("Play Button");
-		game.Click("Play Button");
-		game.WaitFor(() => game.Scene == "Match", 5);
-		game.Step(2);
-		game.Click("Tutorial Next Button");
-		game.Click("Tutorial Done Button");
-		game.WaitFor(() => Time.timeScale == 1);
-		return game;
-	}
-
-	/// <summary>Waits for the next ball to be bowled and to reach the given percent of its path.</summary>
-	public static void WaitForBall(Game game, float percent = 0)
-	{
-		game.WaitFor(() => Ball.isBowling && !Ball.isHit && Ball.GetPercent() >= percent);
-	}
-
-	/// <summary>Sends the next ball down the named path, as the bowler would after SetBall.</summary>
-	public static void Deliver(Game game, string path, bool wide = false, bool noBall = false)
-	{
-		game.WaitFor(() => !Ball.isBowling);
-		WaitForBall(game);
-		Ball.ballType = path;
-		Ball.GetBallLength();
-		Ball.GetBallSide();
-		Ball.isWideBall = wide;
-		Ball.isNoBall = noBall;
-		LBWCheck.LBenable = path.Contains("LB");
-		Ball.Bowl();
-	}
-
 	[Fact]
 	public void TutorialCountAndABallHitByTheKeyMovesTheScore()
 	{
@@ -66,8 +27,8 @@ public class MatchTests
 
 		WaitForBall(game, 94);
 		game.Key(KeyCode.W);
-		Assert.True(Ball.isHit);
-		Assert.Contains("Helicopter", Ball.shotType);
+		Assert.True(BallInPlay.isHit);
+		Assert.Contains("Helicopter", BallInPlay.shotType);
 		game.WaitFor(() => Score.Balls == 1);
 		Assert.True(Score.Runs > 0 || Score.Wickets == 1);
 	}
@@ -75,21 +36,19 @@ public class MatchTests
 
 public class MatchPlayTests
 {
-	static Ball Ball { get { return MatchTests.Ball; } }
-	static ScoreKeeper Score { get { return MatchTests.Score; } }
 
 	[Fact]
 	public void PauseStopsTheMatchAndResumeRestartsIt()
 	{
-		Game game = MatchTests.ToMatch();
-		MatchTests.WaitForBall(game);
+		Game game = ToMatch();
+		WaitForBall(game);
 		game.Click("Pause Button");
 		Assert.Equal(0, Game.Find("PauseScreen").transform.position.y);
 		Assert.Equal(0, Time.timeScale);
 		Assert.True(MopubAds.BannerShown);
-		float percent = Ball.GetPercent();
+		float percent = BallInPlay.GetPercent();
 		game.Wait(1);
-		Assert.Equal(percent, Ball.GetPercent());
+		Assert.Equal(percent, BallInPlay.GetPercent());
 		game.Click("Resume Button");
 		Assert.Equal(100, Game.Find("PauseScreen").transform.position.y);
 		Assert.Equal(1, Time.timeScale);
@@ -99,14 +58,14 @@ public class MatchPlayTests
 	[Fact]
 	public void APowerShotIsPlayedAndSpentFromTheBalance()
 	{
-		Game game = MatchTests.ToMatch();
+		Game game = ToMatch();
 		game.Click("PowerShotButton");
 		Assert.True(Game.Find<BatsmanControl>().PowerMode);
-		MatchTests.WaitForBall(game, 94);
+		WaitForBall(game, 94);
 		game.Key(KeyCode.W);
-		Assert.True(Ball.isHit);
-		Assert.DoesNotContain("Run", Ball.shotType);
-		game.WaitFor(() => !Ball.isBowling);
+		Assert.True(BallInPlay.isHit);
+		Assert.DoesNotContain("Run", BallInPlay.shotType);
+		game.WaitFor(() => !BallInPlay.isBowling);
 		Assert.False(Game.Find<BatsmanControl>().PowerMode);
 		Assert.Equal(24, PlayerPrefs.GetInt("PowerShotbalance"));
 		Assert.Equal("24", Game.Find("PowerShotBalance").GetComponent<TextMesh>().text);
@@ -115,7 +74,7 @@ public class MatchPlayTests
 	[Fact]
 	public void NoPowerModeWithoutABalance()
 	{
-		Game game = MatchTests.ToMatch();
+		Game game = ToMatch();
 		game.M.PowerShotBalance = 0;
 		game.Click("PowerShotButton");
 		Assert.False(Game.Find<BatsmanControl>().PowerMode);
@@ -124,51 +83,51 @@ public class MatchPlayTests
 	[Fact]
 	public void AHitNeedsTheShotsWindowAndAMatchingSide()
 	{
-		Game game = MatchTests.ToMatch();
-		MatchTests.Deliver(game, "GoodOffBall1");
-		MatchTests.WaitForBall(game, 60);
+		Game game = ToMatch();
+		Deliver(game, "GoodOffBall1");
+		WaitForBall(game, 60);
 		game.Key(KeyCode.W);
-		Assert.False(Ball.isHit);
+		Assert.False(BallInPlay.isHit);
 
-		MatchTests.Deliver(game, "GoodLegBall1");
-		MatchTests.WaitForBall(game, 94);
+		Deliver(game, "GoodLegBall1");
+		WaitForBall(game, 94);
 		game.Key(KeyCode.D);
-		Assert.False(Ball.isHit);
+		Assert.False(BallInPlay.isHit);
 
-		MatchTests.Deliver(game, "GoodLegBall1");
-		MatchTests.WaitForBall(game, 94);
+		Deliver(game, "GoodLegBall1");
+		WaitForBall(game, 94);
 		game.Key(KeyCode.A);
-		Assert.True(Ball.isHit);
+		Assert.True(BallInPlay.isHit);
 	}
 
 	[Fact]
 	public void WideAndNoBallScoreARunWithoutCountingInTheOverAndANoBallBringsAFreeHit()
 	{
-		Game game = MatchTests.ToMatch();
-		MatchTests.Deliver(game, "GoodOffWide", wide: true);
-		game.WaitFor(() => !Ball.isBowling);
+		Game game = ToMatch();
+		Deliver(game, "GoodOffWide", wide: true);
+		game.WaitFor(() => !BallInPlay.isBowling);
 		Assert.Equal(1, Score.Runs);
-		MatchTests.Deliver(game, "GoodOffBall1", noBall: true);
-		game.WaitFor(() => !Ball.isBowling);
+		Deliver(game, "GoodOffBall1", noBall: true);
+		game.WaitFor(() => !BallInPlay.isBowling);
 		Assert.Equal(2, Score.Runs);
-		MatchTests.WaitForBall(game);
+		WaitForBall(game);
 		Assert.Equal(0, Score.Balls);
-		Assert.True(Ball.isFreeHit);
+		Assert.True(BallInPlay.isFreeHit);
 		Assert.Equal("FREE HIT", Game.Find("ScoreLabel").GetComponent<TextMesh>().text);
 	}
 
 	[Fact]
 	public void BowledIsOutButNotOffAFreeHit()
 	{
-		Game game = MatchTests.ToMatch();
-		MatchTests.Deliver(game, "GoodMiddleBall1");
+		Game game = ToMatch();
+		Deliver(game, "GoodMiddleBall1");
 		game.WaitFor(() => StumpControl.isBowled);
 		game.WaitFor(() => Score.Wickets == 1);
 
-		MatchTests.Deliver(game, "GoodMiddleBall1");
-		Ball.isFreeHit = true;
+		Deliver(game, "GoodMiddleBall1");
+		BallInPlay.isFreeHit = true;
 		game.WaitFor(() => StumpControl.isBowled);
-		MatchTests.Deliver(game, "GoodOffBall1");
+		Deliver(game, "GoodOffBall1");
 		Assert.Equal(1, Score.Wickets);
 		Assert.Equal(2, Score.Balls);
 	}
@@ -178,10 +137,10 @@ public class MatchPlayTests
 	[InlineData("GoodOffBall1LB", 0)]
 	public void AnLbwAppealIsOutOnlyWhenTheBallIsInLine(string path, int wickets)
 	{
-		Game game = MatchTests.ToMatch();
-		MatchTests.Deliver(game, path);
+		Game game = ToMatch();
+		Deliver(game, path);
 		game.WaitFor(() => LBWCheck.LegHit);
-		MatchTests.Deliver(game, "GoodOffBall1");
+		Deliver(game, "GoodOffBall1");
 		Assert.Equal(wickets, Score.Wickets);
 		Assert.Equal(1, Score.Balls);
 	}
@@ -189,7 +148,7 @@ public class MatchPlayTests
 	[Fact]
 	public void TheChaseIsWonOnTheTargetAndLostOnTenWicketsOrTheLastOver()
 	{
-		Game game = MatchTests.ToMatch();
+		Game game = ToMatch();
 		Score.UpdateOver();
 		Score.UpdateScore(game.M.TargetScore);
 		Assert.True(Score.isDecided);
@@ -197,7 +156,7 @@ public class MatchPlayTests
 		Assert.Equal(10, game.M.byWickets);
 		Assert.Equal(game.M.TargetScore * 3f, game.M.RRate);
 
-		game = MatchTests.ToMatch();
+		game = ToMatch();
 		for (int i = 0; i < 9; i++) Score.UpdateWickets();
 		Assert.False(Score.isDecided);
 		Score.UpdateScore(5);
@@ -205,7 +164,7 @@ public class MatchPlayTests
 		game.WaitFor(() => game.Scene == "LevelLose", 3);
 		Assert.Equal(game.M.TargetScore - 5, game.M.byRuns);
 
-		game = MatchTests.ToMatch();
+		game = ToMatch();
 		game.M.TotalOvers = 2;
 		for (int i = 0; i < 11; i++) Score.UpdateOver();
 		Assert.False(Score.isDecided);
@@ -218,7 +177,7 @@ public class MatchPlayTests
 	[Fact]
 	public void EachOverBringsOnTheOtherBowler()
 	{
-		Game game = MatchTests.ToMatch();
+		Game game = ToMatch();
 		BowlerChanger changer = Game.Find<BowlerChanger>();
 		Assert.Equal(BowlerControl.Type.Fast, changer.CurrentBowler.BowlerType);
 		for (int i = 0; i < 6; i++) Score.UpdateOver();

@@ -1,24 +1,16 @@
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using static Play;
 
 public class ResultTests
 {
 	static float Y(string name) { return Game.Find(name).transform.position.y; }
 
-	/// <summary>Wins the match under way off a wide, with the target set to one run.</summary>
-	public static void Win(Game game)
-	{
-		game.M.TargetScore = 1;
-		MatchTests.Deliver(game, "GoodOffWide", wide: true);
-		game.WaitFor(() => game.Scene == "LevelWin", 10);
-		game.Step();
-	}
-
 	[Fact]
 	public void AWinShowsStarsAndMarginAndSavesTheOpponentAndStars()
 	{
-		Game game = MatchTests.ToMatch();
+		Game game = ToMatch();
 		string opponent = game.M.OppositeTeam;
 		PlayGameServices.authenticate();
 		Win(game);
@@ -37,10 +29,10 @@ public class ResultTests
 	[Fact]
 	public void ALossOnTheLastOverShowsTheRunsShortAndSavesTheOpponent()
 	{
-		Game game = MatchTests.ToMatch();
+		Game game = ToMatch();
 		string opponent = game.M.OppositeTeam;
 		game.M.TotalOvers = 1;
-		for (int i = 0; i < 6; i++) MatchTests.Deliver(game, "GoodOffBall1");
+		for (int i = 0; i < 6; i++) Deliver(game, "GoodOffBall1");
 		game.WaitFor(() => game.Scene == "LevelLose", 10);
 		game.Step();
 		Assert.Equal(" BY\n " + game.M.TargetScore + " RUNS", Game.Find("Match Status").GetComponent<TextMesh>().text);
@@ -50,7 +42,7 @@ public class ResultTests
 	[Fact]
 	public void WinningTheEighthMatchMovesTheRoundOnAndItsReplayKeepsATarget()
 	{
-		Game game = MatchTests.ToMatch();
+		Game game = ToMatch();
 		game.M.MatchNo = 8;
 		Win(game);
 		Assert.Equal(2, PlayerPrefs.GetInt("Round"));
@@ -65,7 +57,7 @@ public class ResultTests
 	[Fact]
 	public void NextReplayAndTeamChangeFromTheLevelEnd()
 	{
-		Game game = MatchTests.ToMatch();
+		Game game = ToMatch();
 		string next = game.M.NextOpponentTeam;
 		string played = game.M.OppositeTeam;
 		Win(game);
@@ -112,7 +104,7 @@ public class ResultTests
 		game.Click("Tutorial Next Button");
 		game.Click("Tutorial Done Button");
 		game.M.TargetScore = 1;
-		MatchTests.Deliver(game, "GoodOffWide", wide: true);
+		Deliver(game, "GoodOffWide", wide: true);
 		game.WaitFor(() => game.Scene == "WinningScreen", 10);
 		game.Step();
 		Assert.Equal("India", Game.Find("Winning Team").GetComponent<SpriteRenderer>().sprite.name);
@@ -129,7 +121,7 @@ public class ResultTests
 	[Fact]
 	public void ShareButtonsLogAndOpenTheirPagesOrAlertOffline()
 	{
-		Game game = MatchTests.ToMatch();
+		Game game = ToMatch();
 		Win(game);
 		game.Click("Facebook Button");
 		game.Click("Twitter Button");

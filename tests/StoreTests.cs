@@ -4,6 +4,7 @@ using System.Net;
 using System.Net.Sockets;
 using UnityEngine;
 using Xunit;
+using static Play;
 
 public class StoreTests : IDisposable
 {
@@ -29,14 +30,14 @@ public class StoreTests : IDisposable
 	/// <summary>Wins a match so that the level-end screen's Store button can be used.</summary>
 	void ToLevelWin()
 	{
-		MatchTests.ToMatch(game: game);
-		ResultTests.Win(game);
+		ToMatch(game: game);
+		Win(game);
 	}
 
 	[Fact]
 	public void StoreOpensOverAPausedMatchAndCloseRestoresCameraAndBanner()
 	{
-		MatchTests.ToMatch(game: game);
+		ToMatch(game: game);
 		game.Click("Pause Button");
 		game.Click("Store Button");
 		Assert.True(Shown("Store"));
@@ -69,7 +70,7 @@ public class StoreTests : IDisposable
 	[Fact]
 	public void VideoRewardsTenAfterTheVideosLengthEvenOverAPausedMatch()
 	{
-		MatchTests.ToMatch(game: game);
+		ToMatch(game: game);
 		game.Click("Pause Button");
 		game.Click("Store Button");
 		game.Click("Video Button");
