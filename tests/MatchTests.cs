@@ -24,6 +24,7 @@ public class MatchTests
 		WaitForBall(game);
 		Assert.Equal(1, Time.timeScale);
 		Assert.Equal("", Game.Find("321Counter").GetComponent<TextMesh>().text);
+		Assert.True(Game.Find("BallBounce").GetComponent<SpriteRenderer>().enabled);
 
 		WaitForBall(game, 94);
 		game.Key(KeyCode.W);
@@ -69,6 +70,22 @@ public class MatchPlayTests
 		Assert.False(Game.Find<BatsmanControl>().PowerMode);
 		Assert.Equal(24, PlayerPrefs.GetInt("PowerShotbalance"));
 		Assert.Equal("24", Game.Find("PowerShotBalance").GetComponent<TextMesh>().text);
+	}
+
+	[Fact]
+	public void ACatchShotReachingAFielderIsOut()
+	{
+		Game game = ToMatch();
+		Game.Find<BatsmanControl>().catchProbability = 100;
+		Deliver(game, "GoodOffBall1");
+		WaitForBall(game, 94);
+		game.Key(KeyCode.W);
+		Assert.Contains("Catch", BallInPlay.shotType);
+		game.WaitFor(() => FielderControl.isCaught);
+		Deliver(game, "GoodOffBall1");
+		Assert.Equal(1, Score.Wickets);
+		Assert.Equal(0, Score.Runs);
+		Assert.Equal(1, Score.Balls);
 	}
 
 	[Fact]

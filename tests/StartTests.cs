@@ -18,9 +18,13 @@ public class StartTests
 		Assert.Equal("IntroWinSound", music.clip.name);
 		Assert.False(music.mute);
 
+		MatchManager first = game.M;
 		game.Click("New Game Button");
 		Assert.Equal("TournamentSelection", game.Scene);
-		Assert.Single(Object.FindObjectsOfType(typeof(MatchManager)));
+		game.Click("Back Button");
+		Assert.Equal("Intro", game.Scene);
+		Assert.Same(first, Assert.Single(Object.FindObjectsOfType(typeof(MatchManager))));
+		Assert.Equal(25, PlayerPrefs.GetInt("PowerShotbalance"));
 	}
 
 	[Fact]
