@@ -234,7 +234,10 @@ namespace UnityEngine
 		{
 			foreach (GameObject g in Tree(go).ToList())
 			{
-				if (g != go && !g.activeSelf) continue;
+				// Only the objects whose active state in the hierarchy follows go's.
+				bool follows = true;
+				for (GameObject t = g; t != go && follows; t = t.transform.parent.gameObject) follows = t.activeSelf;
+				if (!follows) continue;
 				foreach (MonoBehaviour mb in g.components.OfType<MonoBehaviour>().ToList())
 				{
 					if (nowActive && !mb.awoken) { if (!building) Wake(mb); }
