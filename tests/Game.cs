@@ -70,17 +70,24 @@ public static class Play
 	public static Ball BallInPlay { get { return Game.Find<Ball>(); } }
 	public static ScoreKeeper Score { get { return Game.Find<ScoreKeeper>(); } }
 
-	/// <summary>From a fresh start through New Game, the Fairplay Cup and Play to the match, with
-	/// the first-play tutorial and the count passed.</summary>
-	public static Game ToMatch(int seed = 1, Game game = null)
+	/// <summary>From a fresh start through New Game, the Fairplay Cup and Play to the match's
+	/// first-play tutorial.</summary>
+	public static Game ToTutorial(Game game = null)
 	{
-		game = game ?? new Game(seed);
+		game = game ?? new Game();
 		game.Click("New Game Button");
 		game.Click("Fairplay Cup");
 		game.Click("Play Button");
 		game.Click("Play Button");
 		game.WaitFor(() => game.Scene == "Match", 5);
 		game.Step(2);
+		return game;
+	}
+
+	/// <summary>To the match, with the first-play tutorial and the count passed.</summary>
+	public static Game ToMatch(Game game = null)
+	{
+		game = ToTutorial(game);
 		game.Click("Tutorial Next Button");
 		game.Click("Tutorial Done Button");
 		game.WaitFor(() => Time.timeScale == 1);

@@ -8,13 +8,7 @@ public class MatchTests
 	[Fact]
 	public void TutorialCountAndABallHitByTheKeyMovesTheScore()
 	{
-		Game game = new Game();
-		game.Click("New Game Button");
-		game.Click("Fairplay Cup");
-		game.Click("Play Button");
-		game.Click("Play Button");
-		game.WaitFor(() => game.Scene == "Match", 5);
-		game.Step(2);
+		Game game = ToTutorial();
 		Assert.Equal(0, Game.Find("TutorialScreen").transform.position.x);
 		Assert.Equal(0, Time.timeScale);
 		game.Click("Tutorial Next Button");

@@ -30,14 +30,14 @@ public class StoreTests : IDisposable
 	/// <summary>Wins a match so that the level-end screen's Store button can be used.</summary>
 	void ToLevelWin()
 	{
-		ToMatch(game: game);
+		ToMatch(game);
 		Win(game);
 	}
 
 	[Fact]
 	public void StoreOpensOverAPausedMatchAndCloseRestoresCameraAndBanner()
 	{
-		ToMatch(game: game);
+		ToMatch(game);
 		game.Click("Pause Button");
 		game.Click("Store Button");
 		Assert.True(Shown("Store"));
@@ -70,7 +70,7 @@ public class StoreTests : IDisposable
 	[Fact]
 	public void VideoRewardsTenAfterTheVideosLengthEvenOverAPausedMatch()
 	{
-		ToMatch(game: game);
+		ToMatch(game);
 		game.Click("Pause Button");
 		game.Click("Store Button");
 		game.Click("Video Button");
