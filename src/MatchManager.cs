@@ -719,6 +719,7 @@ public class MatchManager : MonoBehaviour {
 		NextOpponentTeam = PlayerPrefs.GetString("NextOpponentTeam");
 		
 		TournamentName = PlayerPrefs.GetString("CurrentTournament");
+		CNDoneStatic = TournamentName == "Fairplay Cup" ? "FP" : TournamentName == "Champions Cup" ? "CC" : "PC";
 		
 		Debug.Log("TOURNAMENT NAME"+TournamentName);
 
@@ -1027,9 +1028,10 @@ public class MatchManager : MonoBehaviour {
 			Round = 0;	
 			PlayerPrefs.SetInt("Round",0);
 		}
-		// The player's team is set to India before the semi-final and final opponents are drawn,
-		// so the draws exclude it.
-		PlayerTeam = "India";
+		// The player's team (the saved one, India until a team is picked) is saved before the
+		// semi-final and final opponents are drawn, so the draws exclude it.
+		if(string.IsNullOrEmpty(PlayerTeam))
+			PlayerTeam = PlayerPrefs.GetString("PlayerTeam","India");
 		PlayerPrefs.SetString("PlayerTeam",PlayerTeam);
 		
 		SetSemiFinalTeams();

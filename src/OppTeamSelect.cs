@@ -2,7 +2,8 @@ using UnityEngine;
 
 /// <summary>
 /// An opponent's badge in the opponent selection screen, locked at first. A click on an unlocked
-/// badge makes that team the opponent and moves the "TeamSelected" marker under it.
+/// badge makes that team the opponent, the first unbeaten team after it the next one, and moves the
+/// "TeamSelected" marker under it.
 /// </summary>
 public class OppTeamSelect : MonoBehaviour {
 
@@ -35,6 +36,8 @@ public class OppTeamSelect : MonoBehaviour {
 			return;
 		M.OppositeTeam = gameObject.name;
 		PlayerPrefs.SetString("CurrentOppositeTeam",M.OppositeTeam);
+		M.NextOpponentTeam = M.GetNextOpponentTeam();
+		PlayerPrefs.SetString("NextOpponentTeam",M.NextOpponentTeam);
 		GameObject TeamSelected = GameObject.Find("TeamSelected");
 		TeamSelected.transform.parent = transform;
 		TeamSelected.transform.localPosition = new Vector3(0,0,1);

@@ -6,9 +6,9 @@ public class TempPause : MonoBehaviour {
 	void Start () {
 
 		Debug.Log("dskdksns   "+PlayerPrefs.GetInt("PrefsChek"));
-		// Each flag freezes game time once per install. Nothing in this class restores
-		// Time.timeScale.
-		if(PlayerPrefs.GetInt("prefsChek") == 0)
+		// Each flag freezes game time once per install, under a tutorial only. Nothing in this
+		// class restores Time.timeScale.
+		if(PlayerPrefs.GetInt("prefsChek") == 0 && (FindObjectOfType(typeof(MatchManager)) as MatchManager).paused)
 		{
 
 			PlayerPrefs.SetInt("prefsChek", 1);

@@ -70,8 +70,8 @@ public class TrophyCabinet : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Each branch sets all three sprites. With no wins, or with Champions and Power won but not
-	/// Fairplay, no branch matches and sprites and spotlights stay as they were.
+	/// Each branch sets all three sprites. With no wins no branch matches and sprites and
+	/// spotlights stay as they were.
 	/// </summary>
 	void SetCabinet()
 	{
@@ -114,6 +114,15 @@ public class TrophyCabinet : MonoBehaviour {
 			Spotlights[2].SetActive(true);
 			Trophies[0].sprite=TrophiesUnlocked[0];
 			Trophies[1].sprite=TrophiesLocked[1];
+			Trophies[2].sprite=TrophiesUnlocked[2];
+		}
+
+		else if (!Win [0] && Win [1] && Win [2]) 
+		{
+			Spotlights[1].SetActive(true);
+			Spotlights[2].SetActive(true);
+			Trophies[0].sprite=TrophiesLocked[0];
+			Trophies[1].sprite=TrophiesUnlocked[1];
 			Trophies[2].sprite=TrophiesUnlocked[2];
 		}
 

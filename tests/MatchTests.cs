@@ -27,6 +27,19 @@ public class MatchTests
 		game.WaitFor(() => Score.Balls == 1);
 		Assert.True(Score.Runs > 0 || Score.Wickets == 1);
 	}
+
+	[Fact]
+	public void WithNoTutorialToShowTheCountRunsAndBallsCome()
+	{
+		Game game = ToMatch();
+		// Both tutorials seen, then another cup's first open arms the check again.
+		PlayerPrefs.SetString("FP", "FP");
+		PlayerPrefs.SetInt("prefsChek", 0);
+		game.M.LoadMatch();
+		game.WaitFor(() => game.Scene == "Match", 5);
+		game.WaitFor(() => BallInPlay != null && BallInPlay.isBowling);
+		Assert.Equal(1, Time.timeScale);
+	}
 }
 
 public class MatchPlayTests

@@ -88,6 +88,50 @@ public class ResultTests
 	}
 
 	[Fact]
+	public void ThePickedTeamIsSavedShownAndWornAndKeptOverARestart()
+	{
+		Game game = ToMatch();
+		Win(game);
+		game.Click("TeamSelect Button");
+		game.Click("TeamSelect Yes Button");
+		game.Click("England");
+		game.Click("Continue Button");
+		Assert.Equal("England", PlayerPrefs.GetString("PlayerTeam"));
+		game.Click("Play Button");
+		Assert.Equal("England", Game.Find("PlayerTeam").GetComponent<SpriteRenderer>().sprite.name);
+		game.Click("Play Button");
+		game.WaitFor(() => game.Scene == "Match", 5);
+		game.Step(2);
+		Assert.Equal("England", Game.Find<TeamChanger>().CurrentTeamName);
+
+		game.Start();
+		game.Click("New Game Button");
+		game.Click("Yes Button");
+		game.Click("Fairplay Cup");
+		Assert.Equal("England", PlayerPrefs.GetString("PlayerTeam"));
+		Assert.DoesNotContain("England", new[] { game.M.SemiFinalOppTeam, game.M.FinalOppTeam });
+	}
+
+	[Fact]
+	public void NextAfterReplayingABeatenOpponentGoesToTheFirstUnbeatenAfterIt()
+	{
+		Game game = ToMatch();
+		string[] saved = game.M.OpponentTeamsNames.ToArray();
+		Win(game);
+		game.M.LoadOpponentSelectScene();
+		game.Step(2);
+		Assert.Equal(saved[1], game.M.OppositeTeam);
+		game.Click(saved[0]);
+		game.Click("Play Button");
+		game.M.LoadMatch();
+		game.WaitFor(() => game.Scene == "Match", 5);
+		Win(game);
+		game.Click("Next Button");
+		Assert.Equal(saved[1], game.M.OppositeTeam);
+		Assert.Equal(2, game.M.MatchNo);
+	}
+
+	[Fact]
 	public void WinningTheFinalShowsTheTrophyAndUnlocksTheNextCup()
 	{
 		Game game = new Game();

@@ -89,6 +89,16 @@ public class TournamentTests
 		game.Click("Cabinet Back Button");
 		Assert.Equal(0, Game.Find("TournamentSelectScreen").transform.position.x);
 		Assert.False(game.M.TrophyCabinetVisible);
+
+		// The Champions and Power Cups won without the Fairplay Cup.
+		PlayerPrefs.SetInt("Power Cup", 2);
+		game.M.LoadTournamentSelection();
+		game.Step(2);
+		Assert.Equal("Champions Cup Trophy", Game.Find("Champions Cup Trophy").GetComponent<SpriteRenderer>().sprite.name);
+		Assert.Equal("Power Cup Trophy", Game.Find("Power Cup Trophy").GetComponent<SpriteRenderer>().sprite.name);
+		Assert.Equal("Fairplay Cup Trophy Locked", Game.Find("Fairplay Cup Trophy").GetComponent<SpriteRenderer>().sprite.name);
+		Assert.NotNull(Game.Find("Power Cup Spotlight"));
+		Assert.Null(Game.Find("Fairplay Cup Spotlight"));
 	}
 
 	[Fact]
@@ -107,10 +117,10 @@ public class TournamentTests
 		game.M.Round = 3;
 		game.M.LoadPlayerSelectScene();
 		game.Step(2);
-		game.Click("Australia");
+		game.Click("England");
 		game.Click("Continue Button");
 		Assert.Equal(0, Y("ConfirmPopUp"));
-		game.M.PlayerTeam = "India";
+		game.Click("Australia");
 		game.Click("Continue Button");
 		Assert.Equal("SemifinalFinalScreen", game.Scene);
 	}
@@ -217,5 +227,25 @@ public class TournamentTests
 		Assert.Equal(opponent, game.M.OppositeTeam);
 		Assert.Equal(saved, game.M.OpponentTeamsNames.ToArray());
 		Assert.InRange(game.M.TargetScore, 30, 40);
+	}
+
+	[Fact]
+	public void AMatchReachedThroughContinueShowsItsCupsTutorialAndPlaysTheMusic()
+	{
+		Game game = new Game();
+		PlayerPrefs.SetInt("tutorialCount", 1);
+		game.Click("New Game Button");
+		game.Click("Champions Cup");
+		game.Click("Play Button");
+		game.Start();
+		MatchManager.CNDoneStatic = null; // as in a new process
+		game.Click("Continue Button");
+		game.Click("Play Button");
+		game.WaitFor(() => game.Scene == "Match", 5);
+		game.Step(2);
+		Assert.Equal(0, Game.Find("TutorialScreen2").transform.position.x);
+		game.Click("Tutorial Done Button");
+		Assert.Equal("InGameSound", game.M.GetComponent<AudioSource>().clip.name);
+		Assert.False(game.Logged("Exception"));
 	}
 }
