@@ -121,12 +121,12 @@ public class BatsmanControl : MonoBehaviour {
 			lastCaught=true;
 			FielderControl.catchEnable=true;
 			path = CatchShotCollection[Random.Range(0, CatchShotCollection.Length)].pathName;
+			ShotSpeed=500f;
 			// A catch path must contain both the shot name and the current field setting name. If
 			// none does, the loop never ends.
 			while(!path.Contains(Sh) || !path.Contains(FS.CurrentSettings.ToString()))
 			{
 				path = CatchShotCollection[Random.Range(0, CatchShotCollection.Length)].pathName;
-				ShotSpeed=500f;
 			}
 		} else {
 			FielderControl.catchEnable=false;

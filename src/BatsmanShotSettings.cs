@@ -46,11 +46,14 @@ public class BatsmanShotSettings : MonoBehaviour {
 	void LoadShots() {
 		Shots.Add(new BatsmanShotType("Cover", WindowMax, WindowMin, ShotSpeed));
 		Shots.Add(new BatsmanShotType("Late", WindowMax, WindowMin, ShotSpeed));
-		Shots.Add(new BatsmanShotType("Square", WindowMax, WindowMin, ShotSpeed));
+		Shots.Add(new BatsmanShotType("SquareCut", WindowMax, WindowMin, ShotSpeed));
+		Shots.Add(new BatsmanShotType("Squaredrive", WindowMax, WindowMin, ShotSpeed));
+		Shots.Add(new BatsmanShotType("SquarePull", WindowMax, WindowMin, ShotSpeed));
 		Shots.Add(new BatsmanShotType("Reverse", WindowMax, WindowMin, ShotSpeed));
 		Shots.Add(new BatsmanShotType("Helicopter", WindowMax, WindowMin, ShotSpeed));
 		Shots.Add(new BatsmanShotType("Downthewicket", WindowMax, WindowMin, ShotSpeed));
-		Shots.Add(new BatsmanShotType("Straight", WindowMax, WindowMin, ShotSpeed));
+		Shots.Add(new BatsmanShotType("StraightUp", WindowMax, WindowMin, ShotSpeed));
+		Shots.Add(new BatsmanShotType("Straightdrive", WindowMax, WindowMin, ShotSpeed));
 		Shots.Add(new BatsmanShotType("StraightDefence", WindowMax, WindowMin, ShotSpeed));
 		Shots.Add(new BatsmanShotType("Dilscoop", WindowMax, WindowMin, ShotSpeed));
 		Shots.Add(new BatsmanShotType("Hook", WindowMax, WindowMin, ShotSpeed));

@@ -291,13 +291,13 @@ public class MatchManager : MonoBehaviour {
 		// Searches forward from the current opponent, wrapping from index 7 back to 0, and stops
 		// at the first team whose saved state is not 1. State 1 is set on a win, 2 on a loss, and
 		// 0 and 3 also stop the search. If the current team is at index 7, i starts at 8 and wraps
-		// straight to 0.
+		// straight to 0. When every other team is beaten, the search comes back to the current one.
 		for(int i=OpponentTeamsNames.IndexOf(OppositeTeam)+1;i<=8;i++){
 			if(i>=8)
 				i=0;
 			int state = PlayerPrefs.GetInt(OpponentTeamsNames[i]);
 			x = OpponentTeamsNames[i];
-			if(state == 1)
+			if(state == 1 && x != OppositeTeam)
 				continue;
 			else if(state == 2)
 				break;
@@ -1067,7 +1067,7 @@ public class MatchManager : MonoBehaviour {
 		FlurryTournaments(TournamentName);
 		FlurryHelper.LogEvent("Open "+FlurryTournamentName);
 		
-		PlayerPrefs.SetString("CurrentTournament",FlurryTournamentName);
+		PlayerPrefs.SetString("CurrentTournament",TournamentName);
 		PlayerPrefs.SetInt("PowerShotbalance",PowerShotBalance);
 		
 		LoadPlayerSelectScene();

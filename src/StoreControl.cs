@@ -166,7 +166,10 @@ public class StoreControl : MonoBehaviour
         Debug.Log("BANNER SHOW STORE ONDESTROY");
         MopubAds.ShowBanner();
 
-        MainCam.SetActive(true);
+        if (MainCam != null)
+        {
+            MainCam.SetActive(true);
+        }
 
     }
 
@@ -183,6 +186,7 @@ public class StoreControl : MonoBehaviour
 			while (Time.realtimeSinceStartup < next)
 				yield return null;
 		}
+		isVideoClicked = false;
 		VideoFinished();
 		Debug.Log("Countdown Complete!");
 
@@ -203,10 +207,8 @@ public class StoreControl : MonoBehaviour
 		string id = videoId;
 		string duration = (string)data["contentDetails"]["duration"];
 
-		duration = duration.Replace("PT", string.Empty);
-		duration = duration.Replace("S", string.Empty);
-        
-		videoTime = int.Parse(duration);
+		// An ISO 8601 duration, such as PT1M15S for 75 seconds.
+		videoTime = (int)System.Xml.XmlConvert.ToTimeSpan(duration).TotalSeconds;
 		StartCoroutine("Countdown");
 
 
@@ -241,6 +243,8 @@ public class StoreControl : MonoBehaviour
     }
     public void GoToMaximize()
     {
+        // The reward is settled here, so the countdown neither pays it again nor pays a refused one.
+        StopCoroutine("Countdown");
         minimizedSeconds = (DateTime.Now - lastMinimize).TotalSeconds;
         total_duration = (int)minimizedSeconds;
 

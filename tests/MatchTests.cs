@@ -122,6 +122,21 @@ public class MatchPlayTests
 		WaitForBall(game, 94);
 		game.Key(KeyCode.A);
 		Assert.True(BallInPlay.isHit);
+
+		// A variant of a shot, with its own paths, has the default window too.
+		BatsmanControl batsman = Game.Find<BatsmanControl>();
+		batsman.GetComponent<Animator>().Clips.First(c => c.Trigger == "UpShot").Tag = "StraightUp";
+		foreach (iTweenPath path in batsman.shotTypes.GetComponents<iTweenPath>().Concat(batsman.CatchShottypes.GetComponents<iTweenPath>()))
+		{
+			path.pathName = path.pathName.Replace("Helicopter", "StraightUp");
+			path.enabled = false;
+			path.enabled = true;
+		}
+		Deliver(game, "GoodLegBall1");
+		WaitForBall(game, 94);
+		game.Key(KeyCode.W);
+		Assert.True(BallInPlay.isHit);
+		Assert.Contains("StraightUp", BallInPlay.shotType);
 	}
 
 	[Fact]

@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
+using System.Threading;
 using UnityEngine;
 using Xunit;
 using static Play;
@@ -74,11 +75,27 @@ public class StoreTests : IDisposable
 		game.Click("Pause Button");
 		game.Click("Store Button");
 		game.Click("Video Button");
-		game.Wait(10);
+		game.Wait(73);
 		Assert.Equal(25, PlayerPrefs.GetInt("PowerShotbalance"));
-		game.Wait(3);
+		game.Wait(6);
 		Assert.Equal(35, PlayerPrefs.GetInt("PowerShotbalance"));
 		Assert.True(game.Logged("Congrats! You won 10 stamina shots"));
+
+		// Leaving the app after the reward pays nothing more.
+		GameObject store = Game.Find("Store");
+		store.SendMessage("OnApplicationPause", true);
+		Thread.Sleep(1100);
+		store.SendMessage("OnApplicationPause", false);
+		Assert.Equal(35, PlayerPrefs.GetInt("PowerShotbalance"));
+
+		// A video closed early is refused, and its countdown pays nothing after.
+		game.Click("Video Button");
+		game.WaitFor(() => Engine.Lines.Count(l => l.Contains("DURATION")) == 2);
+		store.SendMessage("OnApplicationPause", true);
+		store.SendMessage("OnApplicationPause", false);
+		Assert.True(game.Logged("Watch the entire video"));
+		game.Wait(78);
+		Assert.Equal(35, PlayerPrefs.GetInt("PowerShotbalance"));
 	}
 
 	[Fact]

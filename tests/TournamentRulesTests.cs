@@ -29,6 +29,10 @@ public class TournamentRulesTests
 		Assert.Equal("A", m.GetNextOpponentTeam());
 		m.OppositeTeam = "A";
 		Assert.Equal("H", m.GetNextOpponentTeam());
+
+		m = WithStates(game, 1, 1, 1, 1, 1, 1, 1, 1);
+		m.OppositeTeam = "D";
+		Assert.Equal("D", m.GetNextOpponentTeam());
 	}
 
 	[Fact]

@@ -2,7 +2,7 @@
 // port given as its argument, from its own data file (data.json):
 //   GET  /surveys/get?game_id=ID     the survey for that game, or 404
 //   POST /surveys/submit             an answer (form fields), recorded and printed
-//   GET  /youtube/v3/videos?...&id=ID  items[0].contentDetails.duration as PT<n>S; no items for an unknown id
+//   GET  /youtube/v3/videos?...&id=ID  items[0].contentDetails.duration in ISO 8601 (PT1M15S); no items for an unknown id
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -83,7 +83,7 @@ public class StandInServer
 			JsonNode seconds = data["videos"][request.QueryString["id"] ?? ""];
 			JsonArray items = new JsonArray();
 			if (seconds != null)
-				items.Add(new JsonObject { ["contentDetails"] = new JsonObject { ["duration"] = "PT" + seconds + "S" } });
+				items.Add(new JsonObject { ["contentDetails"] = new JsonObject { ["duration"] = System.Xml.XmlConvert.ToString(TimeSpan.FromSeconds((int)seconds)) } });
 			return new JsonObject { ["items"] = items }.ToJsonString();
 		}
 		status = 404;
