@@ -329,7 +329,7 @@ public class MatchManager : MonoBehaviour {
 		return x;
 	}
 	
-	IEnumerator Soundis()
+	IEnumerator PlayInGameSound()
     {
 		// WaitForSeconds resumes no earlier than the next frame, so the music switches after
 		// OnLevelWasLoaded returns.
@@ -399,7 +399,7 @@ public class MatchManager : MonoBehaviour {
 			
 			////music
 			AS.Stop();
-			StartCoroutine("Soundis");
+			StartCoroutine("PlayInGameSound");
 			
 		}
 		else if(Application.loadedLevelName == "Loading")
@@ -1236,11 +1236,11 @@ public class MatchManager : MonoBehaviour {
 		}
 	}
 
-	public static bool Rp=false;
+	public static bool ReplayClicked=false;
 
 	public void ReplayMatch()
 	{
-		Rp = true;
+		ReplayClicked = true;
 
 		paused = false;
 		Time.timeScale = 1f;

@@ -196,11 +196,11 @@ public class StoreControl : MonoBehaviour
 	{
         
         Debug.Log("INSIDE VIDEO INFO" );
-		WWW ncal = new WWW("https://www.googleapis.com/youtube/v3/videos?key=" + YourAPIKey + "&part=contentDetails,statistics&id="+ videoId);
+		WWW www = new WWW("https://www.googleapis.com/youtube/v3/videos?key=" + YourAPIKey + "&part=contentDetails,statistics&id="+ videoId);
 
-		yield return ncal;
+		yield return www;
 
-		JSONNode youtubeNewReturn = JSON.Parse(ncal.text);
+		JSONNode youtubeNewReturn = JSON.Parse(www.text);
 		JSONNode data = JSON.Parse(youtubeNewReturn["items"][0].ToString());
 
 

@@ -126,10 +126,10 @@ void Start () {
 	public void ShowConfirmPopup(string show)
 	{
 
-         GameObject isShowconfirm = GameObject.Find(show);
+         GameObject popup = GameObject.Find(show);
 	 currentPopup=show;
 		Debug.Log ("GAME OBJECT" + currentPopup);
-		isShowconfirm.transform.position = new Vector3 (isShowconfirm.transform.position.x, 0f, isShowconfirm.transform.position.z);
+		popup.transform.position = new Vector3 (popup.transform.position.x, 0f, popup.transform.position.z);
 		
 	}
 	
@@ -137,9 +137,9 @@ void Start () {
 	
 	public void HideConfirmPopup()
 	{
-		GameObject isShowconfirm = GameObject.Find (currentPopup);
+		GameObject popup = GameObject.Find (currentPopup);
 		Debug.Log ("GAME OBJECT 2" + currentPopup);
-		isShowconfirm.transform.position=new Vector3(isShowconfirm.transform.position.x ,100f ,isShowconfirm.transform.position.z);
+		popup.transform.position=new Vector3(popup.transform.position.x ,100f ,popup.transform.position.z);
 	}
 
 	void OnMouseUp()
