@@ -322,7 +322,6 @@ public class BatsmanControl : MonoBehaviour {
 	} 
 
 	void DisableShotButtons() {
-		PowerButton Power=FindObjectOfType(typeof(PowerButton)) as PowerButton; 
 		// Both the script and its 2D collider are turned off, so taps are ignored until something
 		// turns them back on.
 		ShotButtonScript[] Buttons = FindObjectsOfType(typeof(ShotButtonScript)) as ShotButtonScript[];

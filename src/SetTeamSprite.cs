@@ -60,8 +60,6 @@ public class SetTeamSprite : MonoBehaviour {
 
     public void SetTeam(string TName)
     {
-        Sprite s;
-        s = FindSprite(TName);
-        TeamSprite.sprite =s;
+        TeamSprite.sprite = FindSprite(TName);
     }
 }

@@ -40,8 +40,6 @@ public class SetWinningTeam : MonoBehaviour {
 	
 	void SetTeam(string TName)
     {
-        Sprite s;
-        s = FindSprite(TName);
-        TeamSprite.sprite =s;
+        TeamSprite.sprite = FindSprite(TName);
     }
 }

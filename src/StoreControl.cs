@@ -204,7 +204,6 @@ public class StoreControl : MonoBehaviour
 		JSONNode data = JSON.Parse(youtubeNewReturn["items"][0].ToString());
 
 
-		string id = videoId;
 		string duration = (string)data["contentDetails"]["duration"];
 
 		// An ISO 8601 duration, such as PT1M15S for 75 seconds.
